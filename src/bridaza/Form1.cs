@@ -12,8 +12,7 @@ namespace bridaza
 		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.Label label2;
 		/// <summary>
-		/// All eight Led buttons share Led0_Click, and Led1 to Led7 carry their line number in Tag,
-		/// but Led0 is given no Tag.
+		/// All eight Led buttons share Led0_Click, and each carries its line number in Tag.
 		/// </summary>
 		private System.Windows.Forms.Button Led0;
 		private System.Windows.Forms.Button Led1;
@@ -170,6 +169,7 @@ namespace bridaza
 		this.Led0.Name = "Led0";
 		this.Led0.Size = new System.Drawing.Size(14, 16);
 		this.Led0.TabIndex = 2;
+		this.Led0.Tag = "0";
 		this.Led0.Click += new System.EventHandler(this.Led0_Click);
 		// 
 		// panel1
@@ -576,6 +576,67 @@ namespace bridaza
 		}
 		#endregion
 
+		// Bit n of each: line n. direction set: the line is an output (all start as Input, as the
+		// radios do); latch: the level written to an output line; levels: as last read from the board.
+		private byte direction;
+		private byte latch;
+		private byte levels;
+
+		private void Exchange()
+		{
+			if (!Module.ExchangeLines(direction, latch, ref levels))
+				Diag.Text = "The exchange with the board failed";
+		}
+
+		private static int Line(object sender)
+		{
+			return int.Parse((string)((Control)sender).Tag);
+		}
+
+		private void OpenPort_Click(object sender, System.EventArgs e)
+		{
+			if (Module.OpenCOMPort())
+			{
+				Diag.Text = "COM1 is open";
+				Exchange();
+				timerpaint.Start();
+			}
+			else
+				Diag.Text = "COM1 cannot be opened";
+		}
+
+		private void ClosePort_Click(object sender, System.EventArgs e)
+		{
+			timerpaint.Stop();
+			Module.CloseCOMPort();
+			Diag.Text = "COM1 is closed";
+		}
+
+		private void Inp_Click(object sender, System.EventArgs e)
+		{
+			direction &= (byte)~(1 << Line(sender));
+			Exchange();
+		}
+
+		private void Outp0_Click(object sender, System.EventArgs e)
+		{
+			direction |= (byte)(1 << Line(sender));
+			Exchange();
+		}
+
+		private void Led0_Click(object sender, System.EventArgs e)
+		{
+			latch ^= (byte)(1 << Line(sender));
+			Exchange();
+		}
+
+		private void timerpaint_Tick(object sender, System.EventArgs e)
+		{
+			if (Auto.Checked)
+				Exchange();
+			for (int line = 0; line < 8; line++)
+				Controls["Led" + line].BackColor = (levels & (1 << line)) != 0 ? Color.Lime : Color.Black;
+		}
 
 	}
 }
