@@ -12,7 +12,7 @@ namespace bridaza
 		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.Label label2;
 		/// <summary>
-		/// All eight Led buttons share Led0_Click, and each carries its line number in Tag.
+		/// All eight Led buttons share Led_Click, and each carries its line number in Tag.
 		/// </summary>
 		private System.Windows.Forms.Button Led0;
 		private System.Windows.Forms.Button Led1;
@@ -170,7 +170,7 @@ namespace bridaza
 		this.Led0.Size = new System.Drawing.Size(14, 16);
 		this.Led0.TabIndex = 2;
 		this.Led0.Tag = "0";
-		this.Led0.Click += new System.EventHandler(this.Led0_Click);
+		this.Led0.Click += new System.EventHandler(this.Led_Click);
 		// 
 		// panel1
 		// 
@@ -189,7 +189,7 @@ namespace bridaza
 		this.Outp0.TabIndex = 7;
 		this.Outp0.TabStop = true;
 		this.Outp0.Tag = "0";
-		this.Outp0.Click += new System.EventHandler(this.Outp0_Click);
+		this.Outp0.Click += new System.EventHandler(this.Outp_Click);
 		// 
 		// Inp0
 		// 
@@ -228,7 +228,7 @@ namespace bridaza
 		this.Led1.Size = new System.Drawing.Size(14, 16);
 		this.Led1.TabIndex = 9;
 		this.Led1.Tag = "1";
-		this.Led1.Click += new System.EventHandler(this.Led0_Click);
+		this.Led1.Click += new System.EventHandler(this.Led_Click);
 		// 
 		// Led2
 		// 
@@ -240,7 +240,7 @@ namespace bridaza
 		this.Led2.Size = new System.Drawing.Size(14, 16);
 		this.Led2.TabIndex = 10;
 		this.Led2.Tag = "2";
-		this.Led2.Click += new System.EventHandler(this.Led0_Click);
+		this.Led2.Click += new System.EventHandler(this.Led_Click);
 		// 
 		// Led3
 		// 
@@ -252,7 +252,7 @@ namespace bridaza
 		this.Led3.Size = new System.Drawing.Size(14, 16);
 		this.Led3.TabIndex = 11;
 		this.Led3.Tag = "3";
-		this.Led3.Click += new System.EventHandler(this.Led0_Click);
+		this.Led3.Click += new System.EventHandler(this.Led_Click);
 		// 
 		// timerpaint
 		// 
@@ -269,7 +269,7 @@ namespace bridaza
 		this.Led4.Size = new System.Drawing.Size(14, 16);
 		this.Led4.TabIndex = 12;
 		this.Led4.Tag = "4";
-		this.Led4.Click += new System.EventHandler(this.Led0_Click);
+		this.Led4.Click += new System.EventHandler(this.Led_Click);
 		// 
 		// Led5
 		// 
@@ -281,7 +281,7 @@ namespace bridaza
 		this.Led5.Size = new System.Drawing.Size(14, 16);
 		this.Led5.TabIndex = 13;
 		this.Led5.Tag = "5";
-		this.Led5.Click += new System.EventHandler(this.Led0_Click);
+		this.Led5.Click += new System.EventHandler(this.Led_Click);
 		// 
 		// Led6
 		// 
@@ -293,7 +293,7 @@ namespace bridaza
 		this.Led6.Size = new System.Drawing.Size(14, 16);
 		this.Led6.TabIndex = 14;
 		this.Led6.Tag = "6";
-		this.Led6.Click += new System.EventHandler(this.Led0_Click);
+		this.Led6.Click += new System.EventHandler(this.Led_Click);
 		// 
 		// Led7
 		// 
@@ -305,7 +305,7 @@ namespace bridaza
 		this.Led7.Size = new System.Drawing.Size(14, 16);
 		this.Led7.TabIndex = 15;
 		this.Led7.Tag = "7";
-		this.Led7.Click += new System.EventHandler(this.Led0_Click);
+		this.Led7.Click += new System.EventHandler(this.Led_Click);
 		// 
 		// panel2
 		// 
@@ -324,7 +324,7 @@ namespace bridaza
 		this.Outp1.TabIndex = 7;
 		this.Outp1.TabStop = true;
 		this.Outp1.Tag = "1";
-		this.Outp1.Click += new System.EventHandler(this.Outp0_Click);
+		this.Outp1.Click += new System.EventHandler(this.Outp_Click);
 		// 
 		// Inp1
 		// 
@@ -354,7 +354,7 @@ namespace bridaza
 		this.Outp2.TabIndex = 7;
 		this.Outp2.TabStop = true;
 		this.Outp2.Tag = "2";
-		this.Outp2.Click += new System.EventHandler(this.Outp0_Click);
+		this.Outp2.Click += new System.EventHandler(this.Outp_Click);
 		// 
 		// Inp2
 		// 
@@ -384,7 +384,7 @@ namespace bridaza
 		this.Outp3.TabIndex = 7;
 		this.Outp3.TabStop = true;
 		this.Outp3.Tag = "3";
-		this.Outp3.Click += new System.EventHandler(this.Outp0_Click);
+		this.Outp3.Click += new System.EventHandler(this.Outp_Click);
 		// 
 		// Inp3
 		// 
@@ -414,7 +414,7 @@ namespace bridaza
 		this.Outp4.TabIndex = 7;
 		this.Outp4.TabStop = true;
 		this.Outp4.Tag = "4";
-		this.Outp4.Click += new System.EventHandler(this.Outp0_Click);
+		this.Outp4.Click += new System.EventHandler(this.Outp_Click);
 		// 
 		// Inp4
 		// 
@@ -444,7 +444,7 @@ namespace bridaza
 		this.Outp5.TabIndex = 7;
 		this.Outp5.TabStop = true;
 		this.Outp5.Tag = "5";
-		this.Outp5.Click += new System.EventHandler(this.Outp0_Click);
+		this.Outp5.Click += new System.EventHandler(this.Outp_Click);
 		// 
 		// Inp5
 		// 
@@ -474,7 +474,7 @@ namespace bridaza
 		this.Outp6.TabIndex = 7;
 		this.Outp6.TabStop = true;
 		this.Outp6.Tag = "6";
-		this.Outp6.Click += new System.EventHandler(this.Outp0_Click);
+		this.Outp6.Click += new System.EventHandler(this.Outp_Click);
 		// 
 		// Inp6
 		// 
@@ -504,7 +504,7 @@ namespace bridaza
 		this.Outp7.TabIndex = 7;
 		this.Outp7.TabStop = true;
 		this.Outp7.Tag = "7";
-		this.Outp7.Click += new System.EventHandler(this.Outp0_Click);
+		this.Outp7.Click += new System.EventHandler(this.Outp_Click);
 		// 
 		// Inp7
 		// 
@@ -618,13 +618,13 @@ namespace bridaza
 			Exchange();
 		}
 
-		private void Outp0_Click(object sender, System.EventArgs e)
+		private void Outp_Click(object sender, System.EventArgs e)
 		{
 			direction |= (byte)(1 << Line(sender));
 			Exchange();
 		}
 
-		private void Led0_Click(object sender, System.EventArgs e)
+		private void Led_Click(object sender, System.EventArgs e)
 		{
 			latch ^= (byte)(1 << Line(sender));
 			Exchange();
