@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Runtime.InteropServices;
 
 namespace bridaza
 {
@@ -73,7 +72,7 @@ namespace bridaza
 		/// <summary>
 		/// Clean up any resources being used.
 		/// </summary>
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)]bool disposing)
+		protected override void Dispose(bool disposing)
 		{
 			if (disposing)
 			{
