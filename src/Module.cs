@@ -1,8 +1,4 @@
 using System;
-using System.Security;
-using System.Threading;
-using System.Runtime.ConstrainedExecution;
-using System.Windows.Forms;
 
 internal partial class Module
 {
