@@ -25,10 +25,6 @@ internal partial class Module
 
     #endregion
 
-    [System.Security.SuppressUnmanagedCodeSecurity] 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern UInt32 _WinMainCRTStartup();
-
     // The board's one control code: CTL_CODE(FILE_DEVICE_UNKNOWN, 0x800, METHOD_BUFFERED, FILE_ANY_ACCESS).
     public const UInt32 IOCTL_BOARD = 0x222000;
 
